@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class NextLevel : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    /// <summary>
+    /// Any touch, by the controller or by a rigidbody, loads Level2.
+    /// </summary>
+    private void OnControllerColliderHit(ControllerColliderHit hit)
+    {
+        SceneManager.LoadScene("Level2"); // Assignment 4
+    }
+
+    private void OnCollisionEnter(Collision other)
+    {
+        SceneManager.LoadScene("Level2"); // Assignment 4
+    }
+}
