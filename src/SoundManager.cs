@@ -49,6 +49,7 @@ public class SoundManager : MonoBehaviour
 
     public void SoundLizard()
     {
+        MakeASound(Sounds.lizard);
     }
 
     public void SoundDeath()
