@@ -51,7 +51,7 @@ public static class Program
     /// <summary>
     /// Stands in for the physics engine's contact: the player enters the trigger of the object tagged so.
     /// </summary>
-    private static void Touch(string tag)
+    public static void Touch(string tag)
     {
         GameObject player = GameObject.FindWithTag("Player");
         GameObject other = GameObject.FindWithTag(tag);

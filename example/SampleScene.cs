@@ -33,6 +33,7 @@ public static class SampleScene
         sounds.powerUp = Host.Prefab("PowerUpSound");
 
         GameObject knife = Host.Prefab("Knife");
+        knife.tag = "knife";
         knife.AddComponent<Rigidbody>();
         knife.AddComponent<Collider>();
         knife.AddComponent<KnifeMove>();
