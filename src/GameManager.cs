@@ -103,23 +103,24 @@ public class GameManager : MonoBehaviour
     public void StartWrap()
     {
         startScore = score;
+        if (!player)
+        {
+            player = GameObject.FindWithTag("Player");
+        }
         // When spawnPlayer is set, the scene player is used as a template and a copy is placed at
-        // lastCheckPoint.
+        // lastCheckPoint; the template is switched off again.
         if (spawnPlayer)
         {
             // Here we activate a disabled player in the Editor and spawn a copy
             // of it at the last checkpoint.
             player.SetActive(true);
 
-            if (!player)
-            {
-                player = GameObject.FindWithTag("Player");
-            }
             GameObject playerPrefab = player;
 
             // Changing the lastCheckPoint variable lets Respawn place the player
             // at the exact place we ask.
             player = Instantiate(playerPrefab, lastCheckPoint, Quaternion.identity);
+            playerPrefab.SetActive(false);
         }
         timer = startTime;
         scoreText.enabled = true;

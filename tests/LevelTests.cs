@@ -182,22 +182,34 @@ public class LevelTests
     }
 
     [Fact]
-    public void SpawnPlayerPlacesACopyAtTheCheckpointThatGameManagerMoves()
+    public void SpawnPlayerPlacesOneCopyAtTheCheckpointThatGameManagerMoves()
     {
-        SampleScene.Create();
-        GameObject template = GameManager.S.player;
-        template.transform.position = new Vector3(-30, 0, 0);
-        template.SetActive(false);
-        GameManager.S.spawnPlayer = true;
-        GameManager.S.lastCheckPoint = new Vector3(3, 0, 0);
+        // The template is a disabled player set in the Inspector, or an unset field and the scene's player.
+        foreach (bool assigned in new[] { true, false })
+        {
+            SampleScene.Create();
+            GameObject template = GameManager.S.player;
+            template.transform.position = new Vector3(-30, 0, 0);
+            if (assigned)
+            {
+                template.SetActive(false);
+            }
+            else
+            {
+                GameManager.S.player = null;
+            }
+            GameManager.S.spawnPlayer = true;
+            GameManager.S.lastCheckPoint = new Vector3(3, 0, 0);
 
-        Host.Step(1 / 60f);
-        GameObject spawned = GameManager.S.player;
-        Assert.NotSame(template, spawned);
-        Assert.Equal(new Vector3(3, 0, 0), spawned.transform.position);
+            Host.Step(1 / 60f);
+            GameObject spawned = GameManager.S.player;
+            Assert.NotSame(template, spawned);
+            Assert.Same(spawned, Assert.Single(GameObject.FindGameObjectsWithTag("Player")));
+            Assert.Equal(new Vector3(3, 0, 0), spawned.transform.position);
 
-        Program.Touch("KillFloor");
-        Assert.Equal(new Vector3(-15, 0, 0), spawned.transform.position);
-        Assert.Equal(new Vector3(-30, 0, 0), template.transform.position);
+            Program.Touch("KillFloor");
+            Assert.Equal(new Vector3(-15, 0, 0), spawned.transform.position);
+            Assert.Equal(new Vector3(-30, 0, 0), template.transform.position);
+        }
     }
 }
