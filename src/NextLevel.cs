@@ -15,9 +15,9 @@ public class NextLevel : MonoBehaviour
     }
 
     /// <summary>
-    /// Any touch, by the controller or by a rigidbody, loads Level2.
+    /// Any touch, by a controller entering this trigger or by a rigidbody, loads Level2.
     /// </summary>
-    private void OnControllerColliderHit(ControllerColliderHit hit)
+    private void OnTriggerEnter(Collider other)
     {
         SceneManager.LoadScene("Level2"); // Assignment 4
     }

@@ -154,16 +154,27 @@ public class LevelTests
     }
 
     [Fact]
-    public void NextLevelLoadsLevel2OnAnyTouch()
+    public void NextLevelLoadsLevel2WhenTheControllerEntersItOrARigidbodyHitsIt()
     {
-        Level();
-        GameObject exit = new GameObject("NextLevel");
-        exit.AddComponent<NextLevel>();
+        foreach (bool controller in new[] { true, false })
+        {
+            Level();
+            GameObject player = GameObject.FindWithTag("Player");
+            GameObject exit = new GameObject("NextLevel");
+            exit.AddComponent<NextLevel>();
 
-        exit.SendMessage("OnCollisionEnter", new Collision(GameObject.FindWithTag("Player")));
-        Host.Step(1 / 60f);
+            if (controller)
+            {
+                exit.SendMessage("OnTriggerEnter", player.GetComponent<CharacterController>());
+            }
+            else
+            {
+                exit.SendMessage("OnCollisionEnter", new Collision(player));
+            }
+            Host.Step(1 / 60f);
 
-        Assert.Equal("Level2", SceneManager.GetActiveScene().name);
+            Assert.Equal("Level2", SceneManager.GetActiveScene().name);
+        }
     }
 
     [Fact]
