@@ -293,7 +293,7 @@ public class GameManager : MonoBehaviour
         {
             startText.enabled = true;
             startText.text = "Time is up!";
-            timer = 100;
+            timer = startTime;
             lives = 0;
             Reset();
         }
