@@ -16,10 +16,14 @@ public class CameraScript : MonoBehaviour
     void Update()
     {
         // The player can be spawned later, so the reference is looked up again whenever it is
-        // missing.
+        // missing, and the camera stays put until there is one.
         if (!player)
         {
             player = GameObject.FindWithTag("Player");
+            if (!player)
+            {
+                return;
+            }
         }
 
         // Store the player's current position and the camera's current position.
