@@ -25,9 +25,8 @@ public class AddWinToGameManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Time.time grows past 1 within the first second, so from then on Lerp clamps and the text
-        // shows col1 to col2 only as a jump, mostly col2.
-        newColor = Color.Lerp(col1, col2, Time.time);
+        // Blends from col1 to col2 over the two seconds until delay.
+        newColor = Color.Lerp(col1, col2, (Time.time - (delay - 2.0f)) / 2.0f);
         text.color = newColor;
         if (Time.time >= delay)
         {

@@ -189,7 +189,9 @@ public class LevelTests
         Play.Seconds(1.1f);
 
         Assert.True(manager.winText.enabled);
-        Assert.Contains(manager.winText.color, new[] { Color.red, Color.yellow, Color.blue });
+        Color shown = manager.winText.color;
+        Color start = new Color(System.MathF.Round(shown.r), System.MathF.Round(shown.g), System.MathF.Round(shown.b));
+        Assert.Contains(start, new[] { Color.red, Color.yellow, Color.blue });
     }
 
     [Fact]
