@@ -26,6 +26,10 @@ public class ButtonManager : MonoBehaviour
 
     public void btn_StartTheGame()
     {
+        if (isTransferring)
+        {
+            return;
+        }
         isTransferring = true;
         StartCoroutine(MoveAndLoad());
     }
