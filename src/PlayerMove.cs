@@ -229,7 +229,7 @@ public class PlayerMove : MonoBehaviour
     {
         // Hitting a platform from below stops upward speed so the player falls instead of
         // sticking.
-        if (hit.moveDirection == Vector3.up && hit.transform.tag == "Platforms" && moveDirection.y > 0)
+        if (hit.normal.y < 0 && hit.transform.tag == "Platforms" && moveDirection.y > 0)
         {
             moveDirection.y = 0;
         }
