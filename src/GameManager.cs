@@ -285,8 +285,7 @@ public class GameManager : MonoBehaviour
             }
         }
         timer -= Time.deltaTime;
-        Text text = timeText;
-        text.text = ((int)timer).ToString();
+        timeText.text = ((int)timer).ToString();
         // When time runs out, lives are set to zero so the reset also restores the score and
         // lives.
         if (timer <= 0)
