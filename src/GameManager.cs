@@ -32,8 +32,8 @@ public class GameManager : MonoBehaviour
     public float startTime = 100f;
     public float timer = 100f;
     public bool noCheckPoints = true;
-    private Vector3 heartTransform;
-    private Vector3 knifeTransform;
+    private Vector3 heartPosition;
+    private Vector3 knifePosition;
     public bool enableCheckpoints = false;
 
     /// <summary>
@@ -130,8 +130,8 @@ public class GameManager : MonoBehaviour
         livesText.enabled = true;
         livesText.text = "Lives: " + lives;
         // Saved so a reset can move the pickups back after AddLife or AddKnives moved them away.
-        heartTransform = heart.transform.position;
-        knifeTransform = knifePU.transform.position;
+        heartPosition = heart.transform.position;
+        knifePosition = knifePU.transform.position;
         enableStartText();
     }
 
@@ -171,8 +171,8 @@ public class GameManager : MonoBehaviour
                 lastCheckPoint = temp.transform.position;
             }
         }
-        heart.transform.position = heartTransform;
-        knifePU.transform.position = knifeTransform;
+        heart.transform.position = heartPosition;
+        knifePU.transform.position = knifePosition;
         player.GetComponent<PlayerMove>().ResetKnives();
         if (lives == 0)
         {
