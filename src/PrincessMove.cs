@@ -8,7 +8,7 @@ public class PrincessMove : MonoBehaviour
     public static PrincessMove S;
     public float moveTime = 5f;
     public float speed = 1.5f;
-    private bool mv = true;
+    private bool isMoving = true;
 
     /// <summary>
     /// Stops the walk after moveTime seconds.
@@ -16,7 +16,7 @@ public class PrincessMove : MonoBehaviour
     public IEnumerator move()
     {
         yield return new WaitForSeconds(moveTime);
-        mv = false;
+        isMoving = false;
     }
     private void Awake()
     {
@@ -41,7 +41,7 @@ public class PrincessMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (mv)
+        if (isMoving)
         {
             // Moves toward the camera along negative z at speed units per second.
             transform.position -= new Vector3(0.0f, 0.0f, speed * Time.deltaTime);

@@ -8,7 +8,7 @@ public class VideoMove : MonoBehaviour
     public float yEnd;
     public float zEnd;
     public float timeTillMove = 6f;
-    bool mv = false;
+    bool isMoving = false;
     Vector3 start;
     Vector3 end;
     public float moveTime = 10f;
@@ -22,9 +22,9 @@ public class VideoMove : MonoBehaviour
     }
 
     public IEnumerator move(){
-        mv = true;
+        isMoving = true;
         yield return new WaitForSeconds(moveTime);
-        mv = false;
+        isMoving = false;
     }
 
     // Start is called before the first frame update
@@ -40,7 +40,7 @@ public class VideoMove : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(mv){
+        if(isMoving){
             // Each frame adds a share of (end - start) scaled by deltaTime / moveTime, so the
             // total over moveTime seconds is about end - start. For example, 10 units over 10 s
             // moves at 1 unit/s.
